@@ -65,6 +65,7 @@ public class CarSelect : MonoBehaviour
         selectedCarID=carID;
         car.GetComponent<MeshFilter>().sharedMesh=mesh[carID];
         car.GetComponent<MeshRenderer>().material=materials[0];
+        selectedMaterialID=0;
         // For example, car 2 is owned when key "2" holds 1.
         if (PlayerPrefs.GetInt(carID.ToString())==1 || carID==0){
             start.interactable=true;

@@ -96,4 +96,15 @@ public class CarSelectTests
         game.Get<CarSelect>().Menu();
         Player.Fades(game, "LevelSelect");
     }
+
+    [Fact]
+    public void ChoosingACarAgainStartsItInColourZero() {
+        var game = Player.Open("CarSelect");
+        var carSelect = game.Get<CarSelect>();
+        Player.BuySedanRed(carSelect);
+        carSelect.SelectCar(0);
+        carSelect.LaunchGame();
+        game.Run(2);
+        Assert.Contains("car: sedan white", Player.Screen(game));
+    }
 }
