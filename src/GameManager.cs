@@ -25,8 +25,10 @@ public class GameManager : MonoBehaviour
         music.Pause();
         win.Play();
         Debug.Log("LEVEL COMPLATED");
-        // Written unconditionally with this scene's levelToUnlock.
-        PlayerPrefs.SetInt("levelReached", levelToUnlock); 
+        // Raised to this scene's levelToUnlock, never lowered by replaying an earlier level.
+        if (levelToUnlock>PlayerPrefs.GetInt("levelReached")){
+            PlayerPrefs.SetInt("levelReached", levelToUnlock); 
+        }
     }
 
     public void LoadNextLevel() {

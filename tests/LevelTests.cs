@@ -52,6 +52,10 @@ public class LevelTests
         Assert.False(game.Find("Music").GetComponent<AudioSource>().isPlaying);
         Assert.True(game.Find("WinSound").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1, Player.Count(log, "LEVEL COMPLATED"));
+        // Replaying an earlier level keeps a later level already reached.
+        PlayerPrefs.SetInt("levelReached", 3);
+        game.Get<GameManager>().LevelComplated();
+        Assert.Equal(3, PlayerPrefs.GetInt("levelReached"));
     }
 
     [Fact]
