@@ -218,9 +218,9 @@ public class CarSelect : MonoBehaviour
     {
         // Hidden while the video plays so it can't be tapped again. HandleResult shows it again
         // for every result.
-        getCoinsButtonGO.SetActive(false);
         if (Advertisement.IsReady("rewardedVideo"))
         {
+            getCoinsButtonGO.SetActive(false);
             var options = new ShowOptions
             {
                 resultCallback = HandleResult

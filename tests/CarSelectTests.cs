@@ -76,6 +76,11 @@ public class CarSelectTests
         game.Get<CarSelect>().ShowAd();
         Assert.Contains("Gem: 6", Player.Screen(game));
         Assert.Contains("GetCoins: on", Player.Screen(game));
+        // With no video ready the button stays.
+        Player.Online(false);
+        game.Get<CarSelect>().ShowAd();
+        Assert.Contains("Gem: 6", Player.Screen(game));
+        Assert.Contains("GetCoins: on", Player.Screen(game));
     }
 
     [Fact]
